@@ -90,6 +90,24 @@ public class AdTests : Scene
     }
 
     [Fact]
+    public void TimedInterstitialIsShownAt45AndThenEvery61SecondsAfterTheFetch()
+    {
+        Ads();
+        Engine.Frames(2248);
+        Assert.DoesNotContain("HZInterstitialAd.Show", Take());
+        Engine.Frame();
+        Assert.Contains("HZInterstitialAd.Show() shown", Take());
+        Engine.Frames(199);
+        Assert.DoesNotContain("HZInterstitialAd.Fetch", Take());
+        Engine.Frame();
+        Assert.Contains("HZInterstitialAd.Fetch", Take());
+        Engine.Frames(3049);
+        Assert.DoesNotContain("HZInterstitialAd.Show", Take());
+        Engine.Frame();
+        Assert.Contains("HZInterstitialAd.Show() shown", Take());
+    }
+
+    [Fact]
     public void BridgeCallsForOtherGameCode()
     {
         MopubAirpush.bannerad = true;

@@ -32,6 +32,7 @@ public class AdHandler : MonoBehaviour
 		if(Application.loadedLevel == 0)
 		{
 			Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID" , 0);
+			StartCoroutine(reklam());
 			MopubAirpush.loadinterstitial(startad); 
 			Heyzap.HZVideoAd.Fetch();
 			Heyzap.HZVideoAd.Show();
@@ -53,6 +54,7 @@ public class AdHandler : MonoBehaviour
         yield return new WaitForSeconds(4f);
         Heyzap.HZInterstitialAd.Fetch();
 		time = 61f;
+		StartCoroutine(reklam());
     } 
     void Update()
     {
