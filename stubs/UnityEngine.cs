@@ -228,22 +228,30 @@ namespace UnityEngine
 
 		internal static long Micros(float seconds) { return (long)Math.Round(seconds * 1e6); }
 
-		static List<MonoBehaviour> Behaviours()
+		/// <summary>The live behaviours of this moment; one destroyed while they are called is passed over.</summary>
+		static IEnumerable<MonoBehaviour> Behaviours()
 		{
-			return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+			return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList().Where(b => !b.destroyed);
 		}
 
-		static void Send(string method, Func<MonoBehaviour, bool> first = null)
+		static void Send(string method)
 		{
-			foreach (var b in Behaviours())
-				if (!b.destroyed && (first == null || first(b))) b.Send(method);
+			foreach (var b in Behaviours()) b.Send(method);
 		}
 
 		public static void Frame()
 		{
-			Send("Awake", b => !b.awake);
-			Send("OnEnable", b => !b.awake && (b.awake = true));
-			Send("Start", b => !b.started && (b.started = true));
+			foreach (var b in Behaviours().Where(b => !b.awake))
+			{
+				b.awake = true;
+				b.Send("Awake");
+				b.Send("OnEnable");
+			}
+			foreach (var b in Behaviours().Where(b => !b.started))
+			{
+				b.started = true;
+				b.Send("Start");
+			}
 			now = ++frames * Micros(Time.deltaTime);
 			Send("FixedUpdate");
 			foreach (var body in objects.SelectMany(o => o.components).OfType<Rigidbody>().ToList())
