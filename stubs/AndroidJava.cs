@@ -3,7 +3,6 @@
 // and a runnable handed to runOnUiThread is run at once.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -30,8 +29,7 @@ namespace UnityEngine
 		public void Call(string methodName, params object[] args)
 		{
 			Print(className + "." + methodName, args);
-			var runnable = args.FirstOrDefault() as AndroidJavaRunnable;
-			if (methodName == "runOnUiThread") runnable();
+			if (methodName == "runOnUiThread") ((AndroidJavaRunnable)args[0])();
 		}
 
 		public void CallStatic(string methodName, params object[] args)
