@@ -61,6 +61,17 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(o => o.name == name); }
 
+		public bool activeSelf { get; private set; } = true;
+
+		/// <summary>Off: its coroutines stop and it gets no more frame messages; on again: OnEnable.</summary>
+		public void SetActive(bool value)
+		{
+			if (value == activeSelf) return;
+			activeSelf = value;
+			if (!value) Engine.coroutines.RemoveAll(c => c.owner.gameObject == this);
+			foreach (var c in components.ToList()) c.Send(value ? "OnEnable" : "OnDisable");
+		}
+
 		/// <summary>Calls the public or private method of that name, with the value, on each component that has it.</summary>
 		public void SendMessage(string methodName, object value)
 		{
@@ -231,7 +242,7 @@ namespace UnityEngine
 		/// <summary>The live behaviours of this moment; one destroyed while they are called is passed over.</summary>
 		static IEnumerable<MonoBehaviour> Behaviours()
 		{
-			return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList().Where(b => !b.destroyed);
+			return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList().Where(b => !b.destroyed && b.gameObject.activeSelf);
 		}
 
 		static void Send(string method)

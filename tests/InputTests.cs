@@ -75,11 +75,15 @@ public class InputTests : Scene
         yoke.max = 100;
         yoke.deadzone = 0.2f;
         Engine.Frames(2);
+        // A panel toggled off and on scales max only once.
+        yoke.gameObject.SetActive(false);
+        yoke.gameObject.SetActive(true);
+        Engine.Frames(2);
 
         yoke.OnDrag(At(655, 100));
         Assert.Equal(0, CrossInput.GetAxis("Horizontal"));
         yoke.OnDrag(At(565, 100));
-        Assert.Equal(-1.5f, CrossInput.GetAxis("Horizontal"), 4);
+        Assert.Equal(-0.375f, CrossInput.GetAxis("Horizontal"), 4);
     }
 
     [Fact]

@@ -8,10 +8,13 @@ public class YokePad : MonoBehaviour, IDragHandler, IEndDragHandler
     public Vector2 pos;
     Vector3 tmp;
     public float deadzone;
-    void OnEnable()
+    void Awake()
     {
         // Scales the pixel range from a 1280-wide reference. A 1920-wide screen gives 1.5 × max.
         max *= Screen.width / 1280f;
+    }
+    void OnEnable()
+    {
         StartCoroutine(init());
     }
 
@@ -61,9 +64,9 @@ public class YokePad : MonoBehaviour, IDragHandler, IEndDragHandler
             }
             else
             {
-                // Outside the dead zone the magnitude is shifted down and scaled by 1/deadzone,
+                // Outside the dead zone the magnitude is shifted down and scaled by 1/(1 - deadzone),
                 // keeping the sign. With deadzone 0.5, an offset of 0.75 becomes 0.5.
-                dirx_norm = (Mathf.Abs(dirx_norm) - deadzone) * (1 / deadzone) * Mathf.Sign(dirx_norm);
+                dirx_norm = (Mathf.Abs(dirx_norm) - deadzone) * (1 / (1 - deadzone)) * Mathf.Sign(dirx_norm);
                
             }
 
