@@ -29,6 +29,9 @@ public class AdTests : Scene
         Assert.Equal("", Take());
         Application.LoadLevel(1);
         Assert.NotNull(GameObject.Find("AdHandler"));
+        Application.LoadLevel(0);
+        Ads();
+        Assert.DoesNotContain("HZVideoAd.Show", Take());
     }
 
     [Fact]

@@ -20,6 +20,7 @@ public abstract class Scene : IDisposable
         Engine.Reset();
         Screen.width = 1280;
         MopubAirpush.isInitialized = MopubAirpush.bannerad = false;
+        AdHandler.ins = null;
         MopubAirpush.banner = MopubAirpush.banner2 = MopubAirpush.instertitial = null;
         new AndroidJavaClass("com.unity3d.player.UnityPlayer").SetStatic("currentActivity", new AndroidJavaObject("android.app.Activity"));
         Console.SetOut(output);

@@ -16,7 +16,7 @@ public class AdHandler : MonoBehaviour
     public static AdHandler ins = null;
     void Start()
     {
-        if (ins != null && ins != this)
+        if (ins != null && ins != this && Application.loadedLevel == 0)
         {
             Destroy(this.gameObject);
             return;
@@ -26,6 +26,7 @@ public class AdHandler : MonoBehaviour
 		MopubAirpush.init(int.Parse(arid), this.gameObject.name);
         // Keeps this object and its callback methods alive when later scenes load.
         DontDestroyOnLoad(this.gameObject);
+        ins = this;
 		Heyzap.HZInterstitialAd.Fetch();
 		// Only the first scene starts Heyzap, loads the start interstitial and shows a video;
 		// later scenes remove the panorama ad instead.
