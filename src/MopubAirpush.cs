@@ -2,25 +2,25 @@ using UnityEngine;
 
 public class MopubAirpush
 {
-	public static UnityEngine.AndroidJavaObject activity;
+	public static AndroidJavaObject activity;
 
-	public static UnityEngine.AndroidJavaObject banner;
+	public static AndroidJavaObject banner;
 
-	public static UnityEngine.AndroidJavaObject banner2;
+	public static AndroidJavaObject banner2;
 
 	public static bool bannerad;
 
 	public static bool isInitialized;
 
-	public static UnityEngine.AndroidJavaObject instertitial;
+	public static AndroidJavaObject instertitial;
 
-	public static UnityEngine.AndroidJavaObject mopublistener;
+	public static AndroidJavaObject mopublistener;
 
-	public static UnityEngine.AndroidJavaObject rate;
+	public static AndroidJavaObject rate;
 
 	public static int rates;
 
-	public static UnityEngine.AndroidJavaObject relativetop;
+	public static AndroidJavaObject relativetop;
 
 	/// <summary>
 	/// Runs once; later calls return at once because isInitialized is set at the end.
@@ -32,22 +32,21 @@ public class MopubAirpush
 			return;
 		}
 		// Airpush settings are applied before any Android object is built.
-		MopubAirpush.setAirpush(id);
-		AndroidJavaClass testClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		UnityEngine.AndroidJavaObject @static = testClass.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
-		activity = @static;
-		AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.mopub.mobileads.mybannerad");
+		setAirpush(id);
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaClass myBannerAd = new AndroidJavaClass("com.mopub.mobileads.mybannerad");
 		// The banner class reads the activity from this static, so it must be set before any
 		// banner calls.
-		androidJavaClass.SetStatic<UnityEngine.AndroidJavaObject>("act", activity);
-		mopublistener = new AndroidJavaObject("com.unity.ad.MopubListener", new object[0]);
+		myBannerAd.SetStatic<AndroidJavaObject>("act", activity);
+		mopublistener = new AndroidJavaObject("com.unity.ad.MopubListener");
 		// Ad events are forwarded to the game object with this name.
 		mopublistener.CallStatic("setGameObject", new object[1]
 		{
 			gameobjectname
 		});
-		AndroidJavaObject testOb = new AndroidJavaObject("com.mopub.mobileads.MoPubConversionTracker", new object[0]);
-		testOb.Call("reportAppOpen", new object[1]
+		AndroidJavaObject conversionTracker = new AndroidJavaObject("com.mopub.mobileads.MoPubConversionTracker");
+		conversionTracker.Call("reportAppOpen", new object[1]
 		{
 			activity
 		});
@@ -117,16 +116,16 @@ public class MopubAirpush
 
 	private static void setAirpush(int id)
 	{
-		AndroidJavaObject androidJavaObject = new AndroidJavaObject("com.pjkqywd.fvzygjg128243.AdConfig", new object[0]);
-		androidJavaObject.CallStatic("setAppId", new object[1]
+		AndroidJavaObject adConfig = new AndroidJavaObject("com.pjkqywd.fvzygjg128243.AdConfig");
+		adConfig.CallStatic("setAppId", new object[1]
 		{
 			id
 		});
-		androidJavaObject.CallStatic("setApiKey", new object[1]
+		adConfig.CallStatic("setApiKey", new object[1]
 		{
 			"YOUR_AIRPUSH_API_KEY"
 		});
-		androidJavaObject.CallStatic("setTestMode", new object[1]
+		adConfig.CallStatic("setTestMode", new object[1]
 		{
 			false
 		});
