@@ -51,9 +51,9 @@ public class TouchPad2 : MonoBehaviour,IDragHandler,IEndDragHandler {
         else
         {
             // Beyond the radius the knob sits on the circle edge in the drag direction.
-            float center = Mathf.Atan2(dragPos.y - pos.y, dragPos.x - pos.x);
-            offset.x = max * Mathf.Cos(center);
-            offset.y = max * Mathf.Sin(center);
+            float angle = Mathf.Atan2(dragPos.y - pos.y, dragPos.x - pos.x);
+            offset.x = max * Mathf.Cos(angle);
+            offset.y = max * Mathf.Sin(angle);
             transform.position = pos + offset;
         } 
         // Gives axis values in -1..1.

@@ -34,18 +34,17 @@ public class YokePad : MonoBehaviour, IDragHandler, IEndDragHandler
 
     public void OnDrag(PointerEventData eventData)
     {
-        Vector2 touch = eventData.position;
-        Vector2 dir_norm = (eventData.position-pos);
-        float dirx_raw = dir_norm.x;
-        float diry_raw = dir_norm.y;
+        Vector2 dir = (eventData.position-pos);
+        float dirx_raw = dir.x;
+        float diry_raw = dir.y;
 
         dirx_raw = Mathf.Clamp(dirx_raw, -max, max);
         diry_raw = Mathf.Clamp(diry_raw, -max, max);
 
-        dir_norm.x = pos.x + dirx_raw;
-        dir_norm.y = pos.y + diry_raw;
+        dir.x = pos.x + dirx_raw;
+        dir.y = pos.y + diry_raw;
 
-        transform.position = dir_norm;
+        transform.position = dir;
 
         float dirx_norm = (dirx_raw/max);
         float diry_norm = (diry_raw / max);
