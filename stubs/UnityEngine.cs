@@ -206,7 +206,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime = 0.02f;
-		public static float time { get { return Engine.now / 1e6f; } }
 	}
 
 	public static class Application
